@@ -1,0 +1,85 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Review : MonoBehaviour {
+
+    public const int NUM_RUNNING_BEFORE_SHOWING = 3;
+
+    public static bool IsAvailable()
+    {
+        return TALNOVIO.Singleton<MainDirector>.Instance().GameData().num_running_of_game >= NUM_RUNNING_BEFORE_SHOWING
+            && !TALNOVIO.Singleton<MainDirector>.Instance().GameData().review_hidden_forever
+            && !(TALNOVIO.Singleton<MainDirector>.Instance().GameData().review_hidden_for_running_number == TALNOVIO.Singleton<MainDirector>.Instance().GameData().num_running_of_game);
+    }
+
+	// Use this for initialization
+	void Start () {
+
+        if (!IsAvailable())
+        {
+            Close();
+        }
+
+        btn_star_1.onClick.AddListener(()=>{
+            HideForeverAndClose();
+        });
+        btn_star_2.onClick.AddListener(() => {
+            HideForeverAndClose();
+        });
+        btn_star_3.onClick.AddListener(() => {
+            HideForeverAndClose();
+        });
+        btn_star_4.onClick.AddListener(() => {
+            OpenMarket();
+            HideForeverAndClose();
+        });
+        btn_star_5.onClick.AddListener(() => {
+            OpenMarket();
+            HideForeverAndClose();
+        });
+
+        btn_later.onClick.AddListener(() => {
+            HideForSessionAndClose();
+        });
+
+        btn_no.onClick.AddListener(() => {
+            HideForeverAndClose();
+        });
+	}
+
+    void OpenMarket()
+    {
+        Application.OpenURL("market://details?id=com.evvoria.splashup");
+    }
+
+    void HideForeverAndClose()
+    {
+        TALNOVIO.Singleton<MainDirector>.Instance().GameData().review_hidden_forever = true;
+        TALNOVIO.Singleton<MainDirector>.Instance().GameData().Save();
+
+        Close();
+    }
+
+    void HideForSessionAndClose()
+    {
+        TALNOVIO.Singleton<MainDirector>.Instance().GameData().review_hidden_for_running_number = TALNOVIO.Singleton<MainDirector>.Instance().GameData().num_running_of_game;
+        TALNOVIO.Singleton<MainDirector>.Instance().GameData().Save();
+
+        Close();
+    }
+
+    void Close()
+    {
+        Destroy(this.gameObject);
+    }
+
+    public Text main_text;
+
+    public Button btn_no;
+    public Button btn_later;
+    public Button btn_star_1;
+    public Button btn_star_2;
+    public Button btn_star_3;
+    public Button btn_star_4;
+    public Button btn_star_5;
+}
