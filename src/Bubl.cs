@@ -273,6 +273,10 @@ public class Bubl : MonoBehaviour
     }
     void runPSBlotSlide(bool run, Vector2 normal)
     {
+        if (!run)
+            ps_blot_slide.Stop();
+        else if (!ps_blot_slide.isPlaying)
+            ps_blot_slide.Play();
     }
 #endregion
 
@@ -443,6 +447,7 @@ public class Bubl : MonoBehaviour
         }
         if (collider.gameObject.tag == "Portal")
         {
+            cnt_portals++;
         }
     }
 
@@ -450,6 +455,7 @@ public class Bubl : MonoBehaviour
     {
         if (collider.gameObject.tag == "Portal")
         {
+            cnt_portals--;
         }
     }
 

@@ -83,7 +83,7 @@ public class GameDirector : MonoBehaviour {
 	}
 
 	public void AddGameSessionEvent (GameSessionEvent gameEvent){		
-		if (GameSessionEvent.LEVEL_COMPLETE == gameEvent) {
+		if (GameSessionEvent.BUBL_DIE == gameEvent) {
 			level_completed_success = true;
 			Invoke ("_EndGame", 1.5f);
 		} else if (GameSessionEvent.BUBL_GET_END_POINT == gameEvent) {

@@ -52,6 +52,14 @@ namespace TALNOVIO
             this.transform.position = pos;
         }
 
+        /// <summary>
+        /// Keeps the remove_after_end and fade_to_end that the prefab sets.
+        /// </summary>
+        public void Init(float dt, float sizeStart, float sizeEnd, Color color, Vector2 pos)
+        {
+            Init(dt, sizeStart, sizeEnd, color, pos, remove_after_end, fade_to_end);
+        }
+
         public void Run()
         {
             mask = transform.Find("mask").gameObject;

@@ -1,0 +1,4 @@
+public enum TypeBlockSplashed {
+	STATIC,
+	DYNAMIC
+}

@@ -1,0 +1,5 @@
+public enum WindowID {
+	UI_MENU_START,
+	GAME,
+	UI_MENU_LEVELS
+}

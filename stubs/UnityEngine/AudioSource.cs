@@ -1,0 +1,14 @@
+// Stand-in for the Unity engine (UnityEngine): a sound source; a sound played prints its name.
+namespace UnityEngine
+{
+	public class AudioSource : Behaviour
+	{
+		public float volume = 1;
+		public AudioClip clip;
+
+		public void PlayOneShot(AudioClip clip)
+		{
+			System.Console.WriteLine("sound: " + clip.name);
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class BootTests
+{
+	[Fact]
+	public void StartCountsTheRunMakesTheDirectorsAndOpensTheStartMenu()
+	{
+		string folder = Game.NewFolder();
+		TextWriter oldOut = Console.Out;
+		TextReader oldIn = Console.In;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		Console.SetIn(new StringReader("wait 3\nshow\n"));
+		try { Program.Main(new[] { folder }); }
+		finally { Console.SetOut(oldOut); Console.SetIn(oldIn); }
+
+		Assert.Contains("scene: ui_start", output.ToString());
+		Assert.Equal(1, GD.Instance().num_running_of_game);
+		Assert.True(File.Exists(Path.Combine(folder, "GDB")));
+		Assert.NotNull(MainDirector.Instance().Sounds());
+		Assert.True(MainDirector.Instance().LevelCont().IsLevelOpened("level_1"));
+		Assert.Contains("open_level_1", Analytics.Instance.events);
+	}
+
+	[Fact]
+	public void StartMenuComesOnlyAfterTwoSeconds()
+	{
+		Game.Start();
+		Game.Run("wait 1.9");
+		Assert.Equal("boot", Engine.sceneName);
+		Game.Run("wait 0.2");
+		Assert.Equal("ui_start", Engine.sceneName);
+	}
+}
