@@ -9,6 +9,7 @@ public class BootTests
 	public void StartCountsTheRunMakesTheDirectorsAndOpensTheStartMenu()
 	{
 		string folder = Game.NewFolder();
+		Game.Fresh();
 		TextWriter oldOut = Console.Out;
 		TextReader oldIn = Console.In;
 		StringWriter output = new StringWriter();

@@ -15,10 +15,9 @@ public static class Game
 		return Path.Combine(Path.GetTempPath(), "splash-tests", Guid.NewGuid().ToString("N"));
 	}
 
-	/// A new start: the statics a new process would not have are dropped first.
-	public static string Start(string folder = null)
+	/// Drops the statics that a new process would not have.
+	public static void Fresh()
 	{
-		folder = folder ?? NewFolder();
 		typeof(GD).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		typeof(GDEnc).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Ads.Instance = new Ads();
@@ -27,7 +26,25 @@ public static class Game
 		ShareSheet.Instance = new ShareSheet();
 		Sdkbox.IAP.paid = false;
 		UnityEngine.Random.InitState(1);
+	}
+
+	public static string Start(string folder = null)
+	{
+		folder = folder ?? NewFolder();
+		Fresh();
 		Player.Boot(folder);
+		return folder;
+	}
+
+	/// Starts the game that many times with one folder, each start counted.
+	public static string Starts(int count)
+	{
+		string folder = NewFolder();
+		for (int i = 0; i < count; i++)
+		{
+			Start(folder);
+			Run("wait 0.1");
+		}
 		return folder;
 	}
 
