@@ -94,7 +94,6 @@ public static class Prefabs
 		SoundsDirector sd = new GameObject("sounds_director").AddComponent<SoundsDirector>();
 		sd.source_sounds = sd.gameObject.AddComponent<AudioSource>();
 		sd.source_music = sd.gameObject.AddComponent<AudioSource>();
-		sd.source_music.clip = AudioClip.Create("music", 44100, 1, 44100, false);
 		sd.clips = System.Array.ConvertAll(sounds, s => AudioClip.Create(s, 44100, 1, 44100, false));
 		return sd;
 	}

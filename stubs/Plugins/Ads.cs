@@ -34,6 +34,8 @@ public class Ads
 
 	public void HideAll()
 	{
+		if (stopped)
+			return;
 		stopped = true;
 		Debug.Log("ads: all hidden");
 	}

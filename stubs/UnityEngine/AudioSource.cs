@@ -4,7 +4,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1;
-		public AudioClip clip;
 
 		public void PlayOneShot(AudioClip clip)
 		{

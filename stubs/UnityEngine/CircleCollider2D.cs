@@ -9,7 +9,7 @@ namespace UnityEngine
 
 		internal override Fixture MakeFixture(Body body, Vector3 scale)
 		{
-			return body.CreateCircle(radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Abs(scale.y)), 1, Physics2D.ToAether(offset));
+			return body.CreateCircle(radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Abs(scale.y)), 1, nkast.Aether.Physics2D.Common.Vector2.Zero);
 		}
 	}
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
 		static int nextId;
 
 		public bool isTrigger;
-		public Vector2 offset;
 		internal int id = ++nextId;
 		internal Fixture fixture;
 		Body ownBody;

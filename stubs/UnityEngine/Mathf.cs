@@ -14,7 +14,6 @@ namespace UnityEngine
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Abs(float v) { return Math.Abs(v); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
-		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static float Sin(float a) { return (float)Math.Sin(a); }
 		public static float Cos(float a) { return (float)Math.Cos(a); }
 		public static float Ceil(float v) { return (float)Math.Ceiling(v); }
@@ -26,7 +25,5 @@ namespace UnityEngine
 			if (d < -180) d += 360;
 			return d;
 		}
-
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 }

@@ -28,10 +28,5 @@ namespace UnityEngine
 		{
 			Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
 		}
-
-		public void CancelInvoke()
-		{
-			Engine.invokes.RemoveAll(i => i.owner == this);
-		}
 	}
 }
