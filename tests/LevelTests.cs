@@ -104,8 +104,8 @@ public class LevelTests
 	public void DrillKillsTheBallAndTheLevelRestarts()
 	{
 		Game.PlayLevel();
-		Place(-11, -0.25f);
-		string printed = Game.Output("hold left 0.5");
+		string printed = Game.Output("wait 1", "hold left 2");
+		Assert.Contains("sound: portal", printed);
 		Assert.Contains("sound: bubl_deal", printed);
 		Assert.Null(Game.Ball());
 		Assert.Contains(Camera.main.GetComponent<SplashDirector>().GetSplashes(), s => s.transform.position.x < -11);
