@@ -45,7 +45,7 @@ public static class Player
 			case "key":
 				if (arg != "escape") return false;
 				Engine.PressKey(KeyCode.Escape);
-				Frame();
+				Engine.Frame();
 				return true;
 			case "click":
 				Button button = FindButton(arg);
@@ -55,21 +55,13 @@ public static class Player
 					return true;
 				}
 				button.onClick.Invoke();
-				Frame();
+				Engine.Frame();
 				return true;
 			case "show":
 				Show();
 				return true;
 		}
 		return false;
-	}
-
-	/// One frame, and one more when it loaded a scene, so that the scene's scripts have started.
-	static void Frame()
-	{
-		string scene = Engine.sceneName;
-		Engine.Frame();
-		if (Engine.sceneName != scene && !Engine.quit) Engine.Frame();
 	}
 
 	static float Number(string s)

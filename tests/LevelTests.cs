@@ -227,7 +227,7 @@ public class LevelTests
 		Game.Run("wait 3");
 		Assert.InRange(tube.position.x, -3, 3);
 		Assert.True((x2 - x1) * (tube.position.x - x2) < 0);
-		Assert.Equal(30 * 7.02f % 360, turning.rotation.eulerAngles.z, 0);
+		Assert.Equal(30 * 7f, turning.rotation.eulerAngles.z, 0);
 	}
 
 	[Fact]
