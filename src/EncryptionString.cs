@@ -25,9 +25,7 @@ public static class EncryptionString {
 		byte[] all = Convert.FromBase64String(text);
 		using (Aes aes = Aes.Create()) {
 			aes.Key = key;
-			byte[] iv = new byte[16];
-			Array.Copy(all, iv, 16);
-			byte[] data = aes.DecryptCbc(new ArraySegment<byte>(all, 16, all.Length - 16), iv);
+			byte[] data = aes.DecryptCbc(all.AsSpan(16), all.AsSpan(0, 16));
 			return Encoding.UTF8.GetString(data);
 		}
 	}

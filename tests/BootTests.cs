@@ -10,15 +10,13 @@ public class BootTests
 	{
 		string folder = Game.NewFolder();
 		Game.Fresh();
-		TextWriter oldOut = Console.Out;
 		TextReader oldIn = Console.In;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
 		Console.SetIn(new StringReader("wait 3\nshow\n"));
-		try { Program.Main(new[] { folder }); }
-		finally { Console.SetOut(oldOut); Console.SetIn(oldIn); }
+		string printed;
+		try { printed = Game.Output(() => Program.Main(new[] { folder })); }
+		finally { Console.SetIn(oldIn); }
 
-		Assert.Contains("scene: ui_start", output.ToString());
+		Assert.Contains("scene: ui_start", printed);
 		Assert.Equal(1, GD.Instance().num_running_of_game);
 		Assert.True(File.Exists(Path.Combine(folder, "GDB")));
 		Assert.NotNull(MainDirector.Instance().Sounds());

@@ -56,10 +56,16 @@ public static class Game
 	/// What the commands print.
 	public static string Output(params string[] commands)
 	{
+		return Output(() => Run(commands));
+	}
+
+	/// What the action prints.
+	public static string Output(Action action)
+	{
 		TextWriter old = Console.Out;
 		StringWriter w = new StringWriter();
 		Console.SetOut(w);
-		try { Run(commands); }
+		try { action(); }
 		finally { Console.SetOut(old); }
 		return w.ToString();
 	}

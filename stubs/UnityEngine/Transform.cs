@@ -13,9 +13,7 @@ namespace UnityEngine
 
 		internal void CopyFrom(Transform t)
 		{
-			localPos = t.localPos;
-			localRot = t.localRot;
-			scale = t.scale;
+			CopyLocal(t);
 			parentTransform = t.parentTransform;
 			children = t.children;
 			foreach (Transform c in children) c.parentTransform = this;
