@@ -143,7 +143,8 @@ public class MenuTests
 	{
 		string folder = Game.Starts(1);
 		Game.Start(folder);
-		Game.Run("wait 2.2");
+		Game.Run("wait 2.2", "click levels", "click back");
+		Assert.Contains("no active button no", Game.Output("click no"));
 		Assert.False(ReviewShown());
 		Game.Start(folder);
 		Game.Run("wait 2.2");
