@@ -86,6 +86,10 @@ public static class Player
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
 			Console.WriteLine(t.name + ": " + t.text);
 		foreach (Bubl b in UnityEngine.Object.FindObjectsOfType<Bubl>())
-			Console.WriteLine("ball: position " + (Vector2)b.transform.position + " velocity " + b.GetComponent<Rigidbody2D>().velocity);
+		{
+			// A dying ball has lost its body and stands still.
+			Rigidbody2D rb = b.GetComponent<Rigidbody2D>();
+			Console.WriteLine("ball: position " + (Vector2)b.transform.position + " velocity " + (rb != null ? rb.velocity : Vector2.zero));
+		}
 	}
 }

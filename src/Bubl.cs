@@ -393,8 +393,9 @@ public class Bubl : MonoBehaviour
 
     #region update dead
     /// <summary>
-    /// The rigidbody is removed at once so physics stops, while the visuals and the object live 0.1
-    /// s longer. The death is reported to GameDirector.
+    /// The rigidbody is removed at once so physics stops, and with it the script's updates and
+    /// moves, while the visuals and the object live 0.1 s longer. The death is reported to
+    /// GameDirector.
     /// </summary>
     void Dead()
     {
@@ -407,7 +408,10 @@ public class Bubl : MonoBehaviour
             pancake.Run();
 
             Destroy(rb);
+            enabled = false;
+            allowMove = false;
             Destroy(bubl_visible, 0.1f);
+            Destroy(ps_blot_slide.gameObject, 0.1f);
             Destroy(gameObject, 0.1f);
 
             GameDirector.instance.AddGameSessionEvent(GameSessionEvent.BUBL_DIE);
@@ -433,6 +437,7 @@ public class Bubl : MonoBehaviour
             pancake.Run();
 
             Destroy(bubl_visible, 0.1f);
+            Destroy(ps_blot_slide.gameObject, 0.1f);
             Destroy(gameObject, 0.1f);
         }
     }
@@ -443,6 +448,8 @@ public class Bubl : MonoBehaviour
         // Leaving through a Beyond trigger removes the ball without death effects or an event.
         if (collider.gameObject.tag == "Beyond")
         {
+            Destroy(bubl_visible, 0.1f);
+            Destroy(ps_blot_slide.gameObject, 0.1f);
             Destroy(gameObject, 0.1f);
         }
         if (collider.gameObject.tag == "Portal")

@@ -27,7 +27,8 @@ public class MainDirector : Singleton<MainDirector> {
 	}
 
 	public AllSDK SDKs(){
-		return this.gameObject.AddComponent<AllSDK>();
+		AllSDK sdk = GetComponent<AllSDK> ();
+		return sdk != null ? sdk : this.gameObject.AddComponent<AllSDK>();
 	}
 
 	public Sdkbox.IAP SDKIAP(){

@@ -59,14 +59,19 @@ public static class Game
 		return Output(() => Run(commands));
 	}
 
-	/// What the action prints.
+	/// What the action prints, with the exceptions that the engine logs.
 	public static string Output(Action action)
 	{
-		TextWriter old = Console.Out;
+		TextWriter old = Console.Out, oldError = Console.Error;
 		StringWriter w = new StringWriter();
 		Console.SetOut(w);
+		Console.SetError(w);
 		try { action(); }
-		finally { Console.SetOut(old); }
+		finally
+		{
+			Console.SetOut(old);
+			Console.SetError(oldError);
+		}
 		return w.ToString();
 	}
 

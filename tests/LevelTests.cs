@@ -83,6 +83,7 @@ public class LevelTests
 		Assert.Contains("ACHIEVEMENT_ID_LEVEL_4", GamesServices.Instance.achievements);
 		Assert.Contains("ACHIEVEMENT_ID_CHAPTER_1", GamesServices.Instance.achievements);
 		Assert.Contains(60, GamesServices.Instance.scores);
+		Assert.Single(Object.FindObjectsOfType<AllSDK>());
 	}
 
 	[Fact]
@@ -107,12 +108,18 @@ public class LevelTests
 		string printed = Game.Output("wait 1", "hold left 2");
 		Assert.Contains("sound: portal", printed);
 		Assert.Contains("sound: bubl_deal", printed);
+		Assert.DoesNotContain("Exception", printed);
 		Assert.Null(Game.Ball());
 		Assert.Contains(Camera.main.GetComponent<SplashDirector>().GetSplashes(), s => s.transform.position.x < -11);
 		Game.Run("wait 1.5");
 		Assert.Equal("level_2", Engine.sceneName);
 		Assert.NotNull(Game.Ball());
 		Assert.Equal("level_2", GD.Instance().id_current_level);
+		Place(-10.5f, -0.25f);
+		string dying = "";
+		for (int i = 0; i < 100 && !dying.Contains("bubl_deal"); i++) dying = Game.Output("hold left 0.02");
+		Assert.DoesNotContain("Exception", dying + Game.Output("show", "hold left 1"));
+		Assert.Null(Game.Ball());
 	}
 
 	[Fact]

@@ -73,9 +73,10 @@ namespace TALNOVIO
 
         IEnumerator _Loop()
         {
-            while (dt_current < dt)
+            float k = 0f;
+            while (k < 1f)
             {
-                float k = dt_current / dt;
+                k = Mathf.Clamp01(dt_current / dt);
 
                 // main 
                 float k_curve_main = curve_main.Evaluate(k);

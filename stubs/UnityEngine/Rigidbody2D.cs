@@ -1,4 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): a 2D body; its Aether body is made with its first collider.
+// Like the engine's, a destroyed body throws when it is used.
+using System;
 using nkast.Aether.Physics2D.Dynamics;
 
 namespace UnityEngine
@@ -12,10 +14,10 @@ namespace UnityEngine
 
 		public RigidbodyType2D bodyType
 		{
-			get { return type; }
+			get { return Alive().type; }
 			set
 			{
-				type = value;
+				Alive().type = value;
 				if (body != null) body.BodyType = Kind(value);
 			}
 		}
@@ -23,22 +25,28 @@ namespace UnityEngine
 		/// Angular velocity in degrees a second.
 		public float angularVelocity
 		{
-			get { return body != null ? body.AngularVelocity * Mathf.Rad2Deg : startAngularVelocity; }
+			get { return Alive().body != null ? body.AngularVelocity * Mathf.Rad2Deg : startAngularVelocity; }
 			set
 			{
-				startAngularVelocity = value;
+				Alive().startAngularVelocity = value;
 				if (body != null) body.AngularVelocity = value * Mathf.Deg2Rad;
 			}
 		}
 
 		public Vector2 velocity
 		{
-			get { return body != null ? Physics2D.ToUnity(body.LinearVelocity) : startVelocity; }
+			get { return Alive().body != null ? Physics2D.ToUnity(body.LinearVelocity) : startVelocity; }
 			set
 			{
-				startVelocity = value;
+				Alive().startVelocity = value;
 				if (body != null) body.LinearVelocity = Physics2D.ToAether(value);
 			}
+		}
+
+		Rigidbody2D Alive()
+		{
+			if (destroyed) throw new InvalidOperationException("The Rigidbody2D of " + gameObject.name + " has been destroyed but is still used.");
+			return this;
 		}
 
 		static BodyType Kind(RigidbodyType2D t)
