@@ -13,7 +13,7 @@ public class GameDirector : MonoBehaviour {
 	public Button 	   btn_pause, btn_resume;
 	public Image	   black_screen;
 
-	bool level_completed_success = false;
+	bool level_failed = false;
 	DangerousObject[] dangerous_objects;
 	GameObject go_window_load_level;
 
@@ -84,10 +84,10 @@ public class GameDirector : MonoBehaviour {
 
 	public void AddGameSessionEvent (GameSessionEvent gameEvent){		
 		if (GameSessionEvent.BUBL_DIE == gameEvent) {
-			level_completed_success = true;
+			level_failed = true;
 			Invoke ("_EndGame", 1.5f);
 		} else if (GameSessionEvent.BUBL_GET_END_POINT == gameEvent) {
-			level_completed_success = false;
+			level_failed = false;
 			Invoke ("_EndGame", 1.5f);
 		} else if (GameSessionEvent.BUBL_GET_SIMPLE_POINT == gameEvent) {
 			_OnGetSimplePoint ();
@@ -143,7 +143,7 @@ public class GameDirector : MonoBehaviour {
 			}
 		}
 
-		if (level_completed_success) {
+		if (level_failed) {
 			MainDirector.Instance ().AddGameEvent (GameEvent.LEVEL_FAILED);
 		} else {
 			MainDirector.Instance ().AddGameEvent (GameEvent.LEVEL_COMPLETE);
