@@ -184,7 +184,7 @@ public class GameDirector : MonoBehaviour {
 		}
 		float min_range = 10000;
 		foreach (var dng in dangerous_objects) {
-			float curr_range = (dng.transform.position - bubl.transform.transform.position).magnitude;
+			float curr_range = (dng.transform.position - bubl.transform.position).magnitude;
 			if (min_range > curr_range) {
 				min_range = curr_range;
 			}

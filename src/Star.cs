@@ -39,7 +39,7 @@ public class Star : MonoBehaviour {
         GetComponent<Animation>().Play("star_end");
 
         TALNOVIO.Pancake _pancake = Instantiate(prefab_pc);
-        _pancake.Init(0.7f, 0.1f, 1.3f, Color.white, transform.transform.position, true, true);
+        _pancake.Init(0.7f, 0.1f, 1.3f, Color.white, transform.position, true, true);
         _pancake.Run();
 
         Singleton<MainDirector>.Instance().Sounds().PLay("check_point");
