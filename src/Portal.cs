@@ -4,7 +4,7 @@ using TALNOVIO;
 public class Portal : MonoBehaviour 
 {
     public Portal attached_portal;
-    public TALNOVIO.Pancake prefab_pc;
+    public Pancake prefab_pc;
 
     public float force = 8f;
     
@@ -39,7 +39,7 @@ public class Portal : MonoBehaviour
             return;
         }
 
-        TALNOVIO.Pancake _pancake = Instantiate(prefab_pc);
+        Pancake _pancake = Instantiate(prefab_pc);
         _pancake.Init(0.5f, 0.1f, 0.8f, Color.white, bubl.transform.position, true, true);
         _pancake.Run();
 
@@ -75,6 +75,6 @@ public class Portal : MonoBehaviour
 
         bubl.transform.position = this.transform.position;
 
-        TALNOVIO.Singleton<MainDirector>.Instance().Sounds().PLay("portal");
+        MainDirector.Instance().Sounds().PLay("portal");
     }
 }

@@ -7,9 +7,9 @@ public class Review : MonoBehaviour {
 
     public static bool IsAvailable()
     {
-        return TALNOVIO.Singleton<MainDirector>.Instance().GameData().num_running_of_game >= NUM_RUNNING_BEFORE_SHOWING
-            && !TALNOVIO.Singleton<MainDirector>.Instance().GameData().review_hidden_forever
-            && !(TALNOVIO.Singleton<MainDirector>.Instance().GameData().review_hidden_for_running_number == TALNOVIO.Singleton<MainDirector>.Instance().GameData().num_running_of_game);
+        return MainDirector.Instance().GameData().num_running_of_game >= NUM_RUNNING_BEFORE_SHOWING
+            && !MainDirector.Instance().GameData().review_hidden_forever
+            && !(MainDirector.Instance().GameData().review_hidden_for_running_number == MainDirector.Instance().GameData().num_running_of_game);
     }
 
 	// Use this for initialization
@@ -54,16 +54,16 @@ public class Review : MonoBehaviour {
 
     void HideForeverAndClose()
     {
-        TALNOVIO.Singleton<MainDirector>.Instance().GameData().review_hidden_forever = true;
-        TALNOVIO.Singleton<MainDirector>.Instance().GameData().Save();
+        MainDirector.Instance().GameData().review_hidden_forever = true;
+        MainDirector.Instance().GameData().Save();
 
         Close();
     }
 
     void HideForSessionAndClose()
     {
-        TALNOVIO.Singleton<MainDirector>.Instance().GameData().review_hidden_for_running_number = TALNOVIO.Singleton<MainDirector>.Instance().GameData().num_running_of_game;
-        TALNOVIO.Singleton<MainDirector>.Instance().GameData().Save();
+        MainDirector.Instance().GameData().review_hidden_for_running_number = MainDirector.Instance().GameData().num_running_of_game;
+        MainDirector.Instance().GameData().Save();
 
         Close();
     }

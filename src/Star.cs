@@ -3,7 +3,7 @@ using TALNOVIO;
 
 public class Star : MonoBehaviour {
 
-    public TALNOVIO.Pancake prefab_pc;
+    public Pancake prefab_pc;
 
     bool finish = false;
 
@@ -38,11 +38,11 @@ public class Star : MonoBehaviour {
         finish = true;
         GetComponent<Animation>().Play("star_end");
 
-        TALNOVIO.Pancake _pancake = Instantiate(prefab_pc);
+        Pancake _pancake = Instantiate(prefab_pc);
         _pancake.Init(0.7f, 0.1f, 1.3f, Color.white, transform.position, true, true);
         _pancake.Run();
 
-        Singleton<MainDirector>.Instance().Sounds().PLay("check_point");
+        MainDirector.Instance().Sounds().PLay("check_point");
 
         GameDirector.instance.AddGameSessionEvent(GameSessionEvent.BUBL_GET_SIMPLE_POINT);
     }

@@ -13,11 +13,11 @@ public class UILevelMenu : MonoBehaviour {
 	// Use this for initialization
 	void Start ()  
     {
-        index_current_chapter = Singleton<MainDirector>.Instance().LevelCont().GetIndexOfChapterOfCurrentLevel();
+        index_current_chapter = MainDirector.Instance().LevelCont().GetIndexOfChapterOfCurrentLevel();
         SetAndShowChapter(index_current_chapter);
 
         button_back.onClick.AddListener(() => {
-            Singleton<MainDirector>.Instance().AddGameEvent(GameEvent.REQ_BACK);
+            MainDirector.Instance().AddGameEvent(GameEvent.REQ_BACK);
         });
 
         btn_nextChapter.onClick.AddListener(NextChapter);
@@ -45,7 +45,7 @@ public class UILevelMenu : MonoBehaviour {
     {
         //main
 
-        if (index_current_chapter == Singleton<MainDirector>.Instance().LevelCont().numChapters-1)
+        if (index_current_chapter == MainDirector.Instance().LevelCont().numChapters-1)
         {
             btn_nextChapter.gameObject.SetActive(false);
         }
@@ -88,7 +88,7 @@ public class UILevelMenu : MonoBehaviour {
 
     void SetAndShowChapter(int index_chapter)
     {
-        LevelContainer levCont = Singleton<MainDirector>.Instance().LevelCont();
+        LevelContainer levCont = MainDirector.Instance().LevelCont();
 
         if (index_chapter >= levCont.numChapters || index_chapter < 0)
             return;
@@ -147,8 +147,8 @@ public class UILevelMenu : MonoBehaviour {
                 
                 float x = ((float)c / maxLevelInLine) * width;
 
-                string id_level = Singleton<MainDirector>.Instance().LevelCont().GetLevelID(index_chapter, cur_level); 
-                bool isLevelOpen = Singleton<MainDirector>.Instance().LevelCont().IsLevelOpened(id_level);
+                string id_level = MainDirector.Instance().LevelCont().GetLevelID(index_chapter, cur_level); 
+                bool isLevelOpen = MainDirector.Instance().LevelCont().IsLevelOpened(id_level);
 
                 GameObject level_bg = Instantiate( isLevelOpen?instance_button_unlock:instance_button_lock);
                 level_bg.transform.SetParent(tr);
@@ -196,9 +196,9 @@ public class UILevelMenu : MonoBehaviour {
                         return;
                     }
 
-                    Singleton<MainDirector>.Instance().LevelCont().id_currentLevel = id_level;
+                    MainDirector.Instance().LevelCont().id_currentLevel = id_level;
 
-                    Singleton<MainDirector>.Instance().AddGameEvent(GameEvent.REQ_START_GAME);
+                    MainDirector.Instance().AddGameEvent(GameEvent.REQ_START_GAME);
                 };
 
                 ++cur_level;
@@ -220,7 +220,7 @@ public class UILevelMenu : MonoBehaviour {
 
     public Button button_back;
 
-    public TALNOVIO.Pancake prefab_pc;
+    public Pancake prefab_pc;
 
     public Button[] arr_bnt_chapters;
 
