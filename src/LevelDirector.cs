@@ -49,17 +49,16 @@ public class LevelDirector : MonoBehaviour {
 
 	IEnumerator UpdateActivedLevelItems(){
 		Camera cam = Camera.main;
-		float k_scale = 5;
 		float dist = 15;
 		float low_camera = cam.transform.position.y - dist;
 		float top_camera = cam.transform.position.y + dist;
 
 		foreach (var item_i in levelItems) {
 			RectTransform rect = item_i.GetComponent<RectTransform>(); 
-			float low_bound_item = rect.transform.position.y + rect.rect.height / 2;
-			float top_bound_item = rect.transform.position.y - rect.rect.height / 2;
-			bool flag = (low_bound_item < low_camera || top_bound_item > top_camera);
-			if (flag) {
+			float top_bound_item = rect.transform.position.y + rect.rect.height / 2;
+			float low_bound_item = rect.transform.position.y - rect.rect.height / 2;
+			bool out_of_view = (top_bound_item < low_camera || low_bound_item > top_camera);
+			if (out_of_view) {
 				item_i.SetActive (false);
 			} else {
 				item_i.SetActive (true);
@@ -69,7 +68,6 @@ public class LevelDirector : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 	}
 
-	void UpdateEnabled(){{
-		}
+	void UpdateEnabled(){
 	}
 }
