@@ -369,7 +369,7 @@ public class Bubl : MonoBehaviour
             if (collision.rigidbody.transform.tag == "Drill")
             {
                 Color c = FindObjectOfType<ColorContainer>().GetRandColorSplash();
-                splashDirector.AddSplash(pos: (Vector2)transform.position,
+                splashDirector.AddSplash(pos: transform.position,
                     color: c,
                     relative_velocity: 10 * Vector2.right,
                     bls: script,

@@ -96,7 +96,7 @@ public class SplashGenerator : MonoBehaviour {
         int num = 6;
         for (int i = 0; i < num; i++)
         {
-            float k = (float)i / (float)num;
+            float k = (float)i / num;
             float a = 2f * Mathf.PI * k;
             Vector2 next_p = new Vector2(Mathf.Cos(a), Mathf.Sin(a)) * r + p;
             if (collider.OverlapPoint(next_p))

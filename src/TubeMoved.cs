@@ -16,19 +16,19 @@ public class TubeMoved : MonoBehaviour {
         Destroy(this.transform.Find("p_2").gameObject);
 
         cur_target_point_p1 = first_p1;
-        speed = ((Vector2)pos_1 - (Vector2)pos_2).magnitude / time;
+        speed = (pos_1 - pos_2).magnitude / time;
 	}
 
     void LateUpdate()
     {
         Vector2 tube_pos = tube.transform.position;
-        Vector2 target_pos = cur_target_point_p1 ? (Vector2)pos_1 : (Vector2)pos_2;
+        Vector2 target_pos = cur_target_point_p1 ? pos_1 : pos_2;
 
         Vector2 dif = target_pos - tube_pos;
 
         float m = dif.magnitude;
 
-        float k = curve_move.Evaluate(Mathf.Clamp01(m / ((Vector2)pos_1 - (Vector2)pos_2).magnitude));
+        float k = curve_move.Evaluate(Mathf.Clamp01(m / (pos_1 - pos_2).magnitude));
 
         float dd = speed * Time.deltaTime * k;
 

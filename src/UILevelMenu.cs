@@ -118,7 +118,7 @@ public class UILevelMenu : MonoBehaviour {
 
         int maxLevelInLine = 4;
 
-        int lines = (int)Mathf.Ceil( (float)numLevels/(float)maxLevelInLine);
+        int lines = (int)Mathf.Ceil( (float)numLevels/maxLevelInLine);
 
         RectTransform tr = canvas_cont_levels.GetComponent<RectTransform>();
 
