@@ -498,13 +498,13 @@ public class Bubl : MonoBehaviour
         tmp_toRight = toRight;
 
 
-        float curve_value = 6;
+        float dt_of_curve = 6;
         dt_cur_move_x += Time.deltaTime;
         float k_speed_delta = 0f;
         // For the first 6 s the curve is sampled at time/6; after that the factor stays at 1.
-        if (dt_cur_move_x <= curve_value)
+        if (dt_cur_move_x <= dt_of_curve)
         {
-            k_speed_delta = curve_speed_of_speed_delta.Evaluate(dt_cur_move_x / curve_value);
+            k_speed_delta = curve_speed_of_speed_delta.Evaluate(dt_cur_move_x / dt_of_curve);
         }
         else
         {

@@ -65,8 +65,8 @@ public class LevelContainer : MonoBehaviour  {
 		MainDirector.Instance ().GameData ().levelsOpened [id_level] = true;
 		MainDirector.Instance ().GameData ().Save ();
 
-		int finished_level_num = GetOrderNumberLevel (id_level);
-		MainDirector.Instance().SDKs().u_analytics.Log("open_level_" + finished_level_num, "{\"time\":\"112222\",\"name\":\"demouser\"}");
+		int opened_level_num = GetOrderNumberLevel (id_level);
+		MainDirector.Instance().SDKs().u_analytics.Log("open_level_" + opened_level_num, "{\"time\":\"112222\",\"name\":\"demouser\"}");
 	}		
 
 	public string GetNameSceneOfCurrentLevel(){

@@ -160,8 +160,8 @@ public class UILevelMenu : MonoBehaviour {
                 {
                     RectTransform t = level_bg.GetComponent<RectTransform>();
 
-                    Text text2 = t.Find("text_num_level").GetComponent<Text>();
-                    text2.color = color_chapters[index_current_chapter];
+                    Text text_num_level = t.Find("text_num_level").GetComponent<Text>();
+                    text_num_level.color = color_chapters[index_current_chapter];
                 }
                 else
                 {
