@@ -7,13 +7,13 @@ public class CameraController : MonoBehaviour {
 	private float orthographicSizeEthalon;
 	private float currentZoomRatio = 1f;
 	private float nextZoomRatio = 1f;
-	private UnityEngine.Vector2 nextCameraPos;
+	private Vector2 nextCameraPos;
 	public float speedMoving = 1;
-	private new UnityEngine.Camera camera;
+	private new Camera camera;
 	const float MAX_SHIFT_BY_TARGET = 1.5f;
 	float shift_by_target;
 
-	Vector2 vecTarget = UnityEngine.Vector2.zero;
+	Vector2 vecTarget = Vector2.zero;
 
 	// Use this for initialization
 	void Start () {		
