@@ -1,5 +1,6 @@
 /*
- * Defines a component whose Start and Update do nothing.
+ * Marks an object that is dangerous to the ball: GameDirector's danger frame shows the more, the
+ * nearer the ball is to the closest one.
  */
 using UnityEngine;
 
